@@ -24,9 +24,8 @@ public class RotationTween : MonoBehaviour {
     // Use this for initialization
     void Start () {
         startTime = Time.time;
-        // localRotation.z is a quaternion component, not an angle in degrees, so the inspector
-        // startRotation is overwritten with that raw value.
-        startRotation = transform.localRotation.z;
+        // The inspector startRotation is overwritten with the angle the object is placed at.
+        startRotation = transform.localEulerAngles.z;
         Debug.Log(startRotation);
     }
 
@@ -36,9 +35,7 @@ public class RotationTween : MonoBehaviour {
         if (!paused) {
             if (delay <= 0f)
             {
-                // startRotation is added on top of the curve, which already includes it, so the
-                // applied angle is offset by startRotation a second time.
-                transform.localRotation = Quaternion.Euler(0f, 0f, startRotation + Curve(DeltaTime()));
+                transform.localRotation = Quaternion.Euler(0f, 0f, Curve(DeltaTime()));
                 Reverse();
             }
             else
