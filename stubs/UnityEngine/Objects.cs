@@ -136,7 +136,7 @@ namespace UnityEngine {
         internal readonly List<Transform> children = new List<Transform>();
         private float angle;
 
-        public Vector3 localPosition;
+        private Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
         /// <summary>Keeps the world position, as Unity's SetParent does by default.</summary>
