@@ -62,13 +62,15 @@ namespace UnityEngine {
                 pressed = null;
             }
 
-            foreach (Component c in Live()) {
+            // What Start adds waits for the next frame, as it would not be started yet.
+            List<Component> live = Live();
+            foreach (Component c in live) {
                 if (!c.started && c.gameObject.activeInHierarchy) {
                     c.started = true;
                     Send(c, "Start");
                 }
             }
-            foreach (Component c in Live()) {
+            foreach (Component c in live) {
                 if (c.started && c.gameObject.activeInHierarchy) Send(c, "Update");
             }
 
