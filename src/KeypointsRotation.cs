@@ -98,7 +98,7 @@ public class KeypointsRotation : MonoBehaviour {
         if (isMultisteps() && DeltaTime() == 1)
         {
             nextStep();
-            startRotation = transform.localEulerAngles.z;
+            startRotation = finalRotation;
             finalRotation = steps[currentStep];
             startTime = Time.time;
         }

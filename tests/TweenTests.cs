@@ -144,11 +144,12 @@ public class TweenTests : SceneTest {
     [Fact]
     public void KeypointsRotationWalksItsStepsBackAndForth() {
         KeypointsRotation rotation = Place<KeypointsRotation>(0f, 0f);
-        rotation.steps = new[] { 0f, 40f, 80f, 120f };
+        rotation.steps = new[] { 0f, -20f, 20f, 40f };
         rotation.duration = 1f;
-        // Three quarters into each step of targets 1, 2, 3, 2, 1, 0, 1.
+        // Three quarters into each step of targets 1, 2, 3, 2, 1, 0, 1, read back in 0..360: the
+        // walk swings through zero to and from the negative step.
         Frames(46);
-        foreach (float angle in new[] { 30f, 70f, 110f, 90f, 50f, 10f, 30f }) {
+        foreach (float angle in new[] { 345f, 10f, 35f, 25f, 350f, 355f, 345f }) {
             Assert.InRange(rotation.transform.localEulerAngles.z, angle - 5f, angle + 5f);
             Frames(60);
         }
