@@ -106,7 +106,7 @@ public class KeypointsRotation : MonoBehaviour {
 
     void Reverse()
     {
-        if (isMultisteps() == false && DeltaTime() == 1f && repeat == true)
+        if (isMultisteps() == false && repeat == true && DeltaTime() == 1f)
         {
             float temp = finalRotation;
             finalRotation = startRotation;

@@ -104,9 +104,9 @@ public class PositionTween : MonoBehaviour {
 
     void Reverse()
     {
-        // DeltaTime is called a second time here. Without jumpBack, it returns 1 at the end, and
-        // this swap ping-pongs the endpoints.
-        if(DeltaTime() == 1f && repeat == true)
+        // With repeat, DeltaTime is called a second time here. Without jumpBack, it returns 1 at
+        // the end, and this swap ping-pongs the endpoints.
+        if(repeat == true && DeltaTime() == 1f)
         {
             Vector2 temp = finalPosition;
             finalPosition = startPosition;

@@ -80,7 +80,7 @@ public class RotationTween : MonoBehaviour {
     {
         // The endpoints are swapped only while repeat is set. Without repeat, the component is
         // already being removed.
-        if(DeltaTime() == 1f && repeat == true)
+        if(repeat == true && DeltaTime() == 1f)
         {
             float temp = finalRotation;
             finalRotation = startRotation;

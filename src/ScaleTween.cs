@@ -81,7 +81,7 @@ public class ScaleTween : MonoBehaviour {
     {
         // At the end of each pass, the endpoints are swapped and the timer reset, so the scale
         // bounces between the two values.
-        if(DeltaTime() == 1f && repeat == true)
+        if(repeat == true && DeltaTime() == 1f)
         {
             Vector2 temp = finalScale;
             finalScale = startScale;

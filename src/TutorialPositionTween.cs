@@ -109,7 +109,7 @@ public class TutorialPositionTween : MonoBehaviour {
     void Reverse()
     {
         // When jumpBack is set, DeltaTime returns 0, so the endpoints are not swapped.
-        if (DeltaTime() == 1f && repeat == true)
+        if (repeat == true && DeltaTime() == 1f)
         {
             Vector2 temp = finalPosition;
             finalPosition = startPosition;

@@ -10,8 +10,8 @@ public class TweenTests : SceneTest {
         tween.startPosition = new Vector2(0f, -5f);
         tween.isRelative = true;
         tween.duration = 1f;
-        bool called = false;
-        tween.CompletionCallback.AddListener(() => called = true);
+        int calls = 0;
+        tween.CompletionCallback.AddListener(() => calls++);
         Assert.Equal(-2f, tween.calculateStartPosition().y, 3);
 
         Frames(31);
@@ -22,12 +22,12 @@ public class TweenTests : SceneTest {
         tween.Resume();
         Frames(15);
         Assert.Equal(1.75f, tween.transform.position.y, 2);
-        Assert.False(called);
+        Assert.Equal(0, calls);
 
         Frames(20);
         Assert.Equal(2f, tween.transform.position.x, 3);
         Assert.Equal(3f, tween.transform.position.y, 3);
-        Assert.True(called);
+        Assert.Equal(1, calls);
         Assert.Null(tween.GetComponent<PositionTween>());
     }
 
@@ -67,13 +67,13 @@ public class TweenTests : SceneTest {
         tween.transform.localEulerAngles = new Vector3(0f, 0f, 90f);
         tween.finalRotation = 180f;
         tween.duration = 1f;
-        bool called = false;
-        tween.CompletionCallback.AddListener(() => called = true);
+        int calls = 0;
+        tween.CompletionCallback.AddListener(() => calls++);
         Frames(31);
         Assert.Equal(135f, tween.transform.localEulerAngles.z, 1);
         Frames(31);
         Assert.Equal(180f, tween.transform.localEulerAngles.z, 1);
-        Assert.True(called);
+        Assert.Equal(1, calls);
         Assert.Null(tween.GetComponent<RotationTween>());
     }
 
@@ -84,13 +84,13 @@ public class TweenTests : SceneTest {
         tween.startScale = new Vector2(0.5f, 0.5f);
         tween.gotoInitialScale = true;
         tween.duration = 1f;
-        bool called = false;
-        tween.CompletionCallback.AddListener(() => called = true);
+        int calls = 0;
+        tween.CompletionCallback.AddListener(() => calls++);
         Frames(31);
         Assert.Equal(1.25f, tween.transform.localScale.x, 2);
         Frames(31);
         Assert.Equal(2f, tween.transform.localScale.y, 3);
-        Assert.True(called);
+        Assert.Equal(1, calls);
         Assert.Null(tween.GetComponent<ScaleTween>());
     }
 
@@ -104,6 +104,8 @@ public class TweenTests : SceneTest {
         tween.repeat = true;
         tween.jumpBack = true;
         tween.fixedZ = -2;
+        int calls = 0;
+        tween.CompletionCallback.AddListener(() => calls++);
         Frames(31);
         Assert.Equal(0.5f, hint.transform.position.x, 2);
         Assert.Equal(-2f, hint.transform.position.z);
@@ -111,6 +113,11 @@ public class TweenTests : SceneTest {
         Frames(35);
         Assert.InRange(hint.transform.position.x, 0f, 0.1f);
         Assert.InRange(trail.positionCount, 1, 6);
+        tween.repeat = false;
+        tween.jumpBack = false;
+        Frames(60);
+        Assert.Equal(1, calls);
+        Assert.Null(hint.GetComponent<TutorialPositionTween>());
     }
 
     [Theory]
