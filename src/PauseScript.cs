@@ -39,9 +39,11 @@ public class PauseScript : MonoBehaviour {
             }
         }
 
-        // Every new press re-decides touchStartHere, so a press elsewhere cancels a pending pause.
+        // Every new press re-decides touchStartHere and clears touchEndHere, so a press elsewhere
+        // cancels a pending pause and only a release after the press counts.
         if (touchDownDone)
         {
+            touchEndHere = false;
             if (touchOverHere(Input.mousePosition)) {
                 touchStartHere = true;
             } else {

@@ -36,8 +36,9 @@ public class RestartLevelScript : MonoBehaviour {
         }
 
         // A press elsewhere clears touchStartHere, so dragging onto the button and releasing does
-        // not count.
+        // not count; every press clears touchEndHere, so only a release after it counts.
         if (touchDownDone) {
+            touchEndHere = false;
             if (touchOverHere(Input.mousePosition)) {
                 touchStartHere = true;
             } else {
