@@ -30,16 +30,12 @@ public class FailureSuccessAnimationScript : MonoBehaviour {
             this.GetComponent<SpriteRenderer>().sprite = failureSprite;
         }
 
-        Vector3 intermediatePosition;
-
         AnimationHelper.Animate(Time.time, 0.75f, (t) => {
-            t = (EasingFunctions.easeInOut(t, 2f));
+            t = EasingFunctions.easeInOut(t, 2f);
 
             // Moves from startPosition toward zero: with x = -15, an eased t of 0 gives -15 and 1
             // gives 0. z is fixed at -10.
-            intermediatePosition = new Vector3(startPosition.x - startPosition.x * (t), startPosition.y - startPosition.y * (t), -10.0f);
-
-            this.gameObject.transform.position = intermediatePosition;
+            this.gameObject.transform.position = new Vector3(startPosition.x - startPosition.x * t, startPosition.y - startPosition.y * t, -10.0f);
         }, () => {
             // Success holds 0.7 s before leaving, failure only 0.05 s.
             if (success) {
@@ -60,15 +56,11 @@ public class FailureSuccessAnimationScript : MonoBehaviour {
             this.GetComponent<SpriteRenderer>().sprite = failureSprite;
         }
 
-        Vector3 intermediatePosition;
-
         AnimationHelper.Animate(Time.time, 0.75f, (t) => {
-            t = (EasingFunctions.easeInOut(t, 2f));
+            t = EasingFunctions.easeInOut(t, 2f);
 
             // Adds exitFinalPosition to endPosition: the defaults run x from 0 to 15.
-            intermediatePosition = new Vector3(endPosition.x + exitFinalPosition.x * (t), endPosition.y + exitFinalPosition.y * (t), -10.0f);
-
-            this.gameObject.transform.position = intermediatePosition;
+            this.gameObject.transform.position = new Vector3(endPosition.x + exitFinalPosition.x * t, endPosition.y + exitFinalPosition.y * t, -10.0f);
         }, () => {
             
         });
